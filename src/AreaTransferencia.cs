@@ -1034,12 +1034,12 @@ namespace TelviMex
                 // checked.
                 this.uncheckToolStripTransp();
 
-                // The opacity is matched by its text in the current culture, so these cases only
-                // hit where the decimal separator is a comma. For example, 0.3 becomes "0,3" and
-                // checks the 30% item. A whole 1.0 prints as "1", not "1,0". Any other value,
-                // including one set through the custom dialog, falls to the default case and
+                // The opacity is matched by its text in the pt-BR culture, whatever the current
+                // culture, so the decimal separator is always a comma. For example, 0.3 becomes
+                // "0,3" and checks the 30% item. A whole 1.0 prints as "1", not "1,0". Any other
+                // value, including one set through the custom dialog, falls to the default case and
                 // checks the custom item instead.
-                switch (this.Opacity.ToString())
+                switch (this.Opacity.ToString(System.Globalization.CultureInfo.GetCultureInfo("pt-BR")))
                 {
                     case "0,1":
                         this.toolStripTransp1.Checked = true;

@@ -1,4 +1,3 @@
-using i9Basic;
 using System;
 using System.Collections.Generic;
 

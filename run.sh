@@ -1,0 +1,32 @@
+#!/usr/bin/env bash
+# bash run.sh test   installs what is missing, builds, and runs all the tests under Xvfb
+# bash run.sh start  builds and starts the program under Mono (on a display; Xvfb when none)
+set -eu
+cd "$(dirname "$0")"
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+
+if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb >/dev/null
+fi
+dotnet build src/TelviMex.csproj -nologo -v q
+
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  trap "kill $! 2>/dev/null" EXIT
+  export DISPLAY=:77
+  sleep 1
+fi
+
+case "${1:-}" in
+  test)
+    dotnet test tests/TelviMex.Tests -nologo --blame-hang-timeout 5m
+    ;;
+  start)
+    dados="${XDG_DATA_HOME:-$HOME/.local/share}/Velnenix"
+    mkdir -p "$dados"
+    [ -f "$dados/clientes.xml" ] || cp src/clientes.xml "$dados/clientes.xml"
+    mono src/bin/Debug/net48/TelviMex.exe
+    ;;
+  *) echo "usage: bash run.sh test|start" >&2; exit 2 ;;
+esac

@@ -1,0 +1,263 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using TelviMex.Properties;
+using Xunit;
+
+namespace TelviMex.Tests
+{
+    public class AreaTransferenciaTests
+    {
+        public AreaTransferenciaTests()
+        {
+            Settings.Default.Reset();
+        }
+
+        private static AreaTransferencia Abre()
+        {
+            AreaTransferencia area = new AreaTransferencia();
+            area.Show();
+            return area;
+        }
+
+        private static bool Marcado(AreaTransferencia area, string item)
+        {
+            return Ui.Get<ToolStripMenuItem>(area, item).Checked;
+        }
+
+        private static void Clica(AreaTransferencia area, string item)
+        {
+            Ui.Get<ToolStripMenuItem>(area, item).PerformClick();
+        }
+
+        private static void Mouse(AreaTransferencia area, string handler, MouseButtons botao, int x, int y)
+        {
+            Ui.Call(area, handler, area, new MouseEventArgs(botao, 1, x, y, 0));
+        }
+
+        [Fact]
+        public void LayoutIsRestoredAtStart()
+        {
+            Ui.Run(() =>
+            {
+                Settings.Default.ValorOpacity = 0.3;
+                Settings.Default.SempreVisivel = false;
+                Settings.Default.Fixo = true;
+                Settings.Default.CorFundo = Color.Red;
+                Settings.Default.TamanhoLargura = 300;
+                Settings.Default.TamanhoAltura = 200;
+                Settings.Default.PosicaoX = 40;
+                Settings.Default.PosicaoY = 50;
+                Settings.Default.Save();
+
+                AreaTransferencia area = Abre();
+
+                Assert.Equal(0.3, area.Opacity, 2);
+                Assert.False(area.TopMost);
+                Assert.Equal(Color.Red.ToArgb(), area.BackColor.ToArgb());
+                Assert.Equal(new Size(300, 200), area.ClientSize);
+                Assert.Equal(new Point(40, 50), area.Location);
+                Assert.True(Marcado(area, "toolStripTransp3"));
+                Assert.False(Marcado(area, "sempreVisívelToolStripMenuItem"));
+                Assert.True(Marcado(area, "fixarPosiçãoToolStripMenuItem"));
+            });
+        }
+
+        [Fact]
+        public void DragMovesAndReleaseSavesPositionUnlessFixed()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+                Point inicio = area.Location;
+
+                Mouse(area, "Form1_MouseDown", MouseButtons.Left, 10, 10);
+                Mouse(area, "Form1_MouseMove", MouseButtons.Left, 30, 25);
+                Mouse(area, "Form1_MouseUp", MouseButtons.Left, 30, 25);
+
+                Assert.Equal(new Point(inicio.X + 20, inicio.Y + 15), area.Location);
+                Assert.Equal(area.Location, new Point(Settings.Default.PosicaoX, Settings.Default.PosicaoY));
+
+                Clica(area, "fixarPosiçãoToolStripMenuItem");
+                Point fixo = area.Location;
+                Mouse(area, "Form1_MouseDown", MouseButtons.Left, 10, 10);
+                Mouse(area, "Form1_MouseMove", MouseButtons.Left, 60, 60);
+                Assert.Equal(fixo, area.Location);
+            });
+        }
+
+        [Fact]
+        public void RightClickMenuResizesAndDoubleClickRemovesBorder()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+
+                Mouse(area, "Form1_MouseDown", MouseButtons.Right, 5, 5);
+                Assert.True(Ui.Get<ContextMenuStrip>(area, "contextMenuStrip1").Visible);
+
+                Clica(area, "redimensionarToolStripMenuItem");
+                Assert.Equal(FormBorderStyle.Sizable, area.FormBorderStyle);
+                area.ClientSize = new Size(320, 240);
+                Ui.Call(area, "AreaTransferencia_ResizeEnd", area, EventArgs.Empty);
+                Assert.Equal(320, Settings.Default.TamanhoLargura);
+                Assert.Equal(240, Settings.Default.TamanhoAltura);
+
+                Mouse(area, "Form1_MouseDoubleClick", MouseButtons.Left, 5, 5);
+                Assert.Equal(FormBorderStyle.None, area.FormBorderStyle);
+                Assert.False(Marcado(area, "redimensionarToolStripMenuItem"));
+            });
+        }
+
+        [Fact]
+        public void ColourFromTheDialogIsSaved()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+                Ui.OnModal(dialogo =>
+                {
+                    Ui.Get<ColorDialog>(area, "colorDialog1").Color = Color.Blue;
+                    dialogo.DialogResult = DialogResult.OK;
+                });
+
+                Clica(area, "alterarCorToolStripMenuItem");
+
+                Assert.Equal(Color.Blue.ToArgb(), area.BackColor.ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), Settings.Default.CorFundo.ToArgb());
+            });
+        }
+
+        [Fact]
+        public void OpacityItemsAndCustomValueAreSavedAndChecked()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+
+                Clica(area, "toolStripTransp7");
+                Assert.Equal(0.7, area.Opacity, 2);
+                Assert.Equal(0.7, Settings.Default.ValorOpacity, 2);
+                Assert.True(Marcado(area, "toolStripTransp7"));
+                Assert.False(Marcado(area, "personalizarToolStripMenuItem"));
+
+                Ui.OnModal(dialogo =>
+                {
+                    Ui.Get<TrackBar>(dialogo, "trackOpacidade").Value = 55;
+                    Ui.Call(dialogo, "trackOpacidade_Scroll", dialogo, EventArgs.Empty);
+                    dialogo.Close();
+                });
+                Clica(area, "personalizarToolStripMenuItem");
+
+                Assert.Equal(0.55, area.Opacity, 2);
+                Assert.True(Marcado(area, "personalizarToolStripMenuItem"));
+                Assert.False(Marcado(area, "toolStripTransp7"));
+
+                area.Close();
+                Assert.Equal(0.55, Abre().Opacity, 2);
+            });
+        }
+
+        [Fact]
+        public void AlwaysOnTopAndFixedPositionToggleAndAreSaved()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+
+                Clica(area, "sempreVisívelToolStripMenuItem");
+                Clica(area, "fixarPosiçãoToolStripMenuItem");
+
+                Assert.False(area.TopMost);
+                Assert.False(Settings.Default.SempreVisivel);
+                Assert.True(Settings.Default.Fixo);
+            });
+        }
+
+        [Fact]
+        public void ResetarRestoresSavesAndShowsTheDefaults()
+        {
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+                Clica(area, "toolStripTransp4");
+                Clica(area, "fixarPosiçãoToolStripMenuItem");
+                area.Location = new Point(200, 150);
+                area.Hide();
+
+                area.Resetar();
+
+                Assert.True(area.Visible);
+                Assert.Equal(new Point(23, 23), area.Location);
+                Assert.Equal(new Size(280, 260), area.ClientSize);
+                Assert.Equal(1, area.Opacity, 2);
+                Assert.True(Marcado(area, "toolStripTransp10"));
+                Assert.False(Settings.Default.Fixo);
+                Assert.Equal(1, Settings.Default.ValorOpacity, 2);
+            });
+        }
+
+        private static string Arquivo(string pasta, string nome, long tamanho = 10)
+        {
+            string caminho = Path.Combine(pasta, nome);
+            using (FileStream fs = File.Create(caminho)) fs.SetLength(tamanho);
+            return caminho;
+        }
+
+        private static void Solta(AreaTransferencia area, params string[] arquivos)
+        {
+            DataObject dados = new DataObject(DataFormats.FileDrop, arquivos);
+            Ui.Call(area, "AreaTransferencia_DragDrop", area, new DragEventArgs(dados, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+        }
+
+        private static string Listados(AreaTransferencia area)
+        {
+            return Ui.Get<Label>(Ui.Get<radFormularioEnvio>(area, "formEnvio"), "lblArquivos").Text;
+        }
+
+        [Fact]
+        public void DropOpensTheFormInNameOrderAndALaterDropAddsToIt()
+        {
+            string pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            Ui.ClientList();
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+
+                Solta(area, Arquivo(pasta, "b.txt"), Arquivo(pasta, "a.pdf"));
+                Assert.True(area.booFormularioAberto);
+                Assert.Equal("Arquivos Selecionados: a.pdf, b.txt", Listados(area));
+
+                Solta(area, Arquivo(pasta, "c.doc"), Path.Combine(pasta, "a.pdf"));
+                Assert.Equal("Arquivos Selecionados: a.pdf, b.txt, c.doc", Listados(area));
+
+                Ui.Get<radFormularioEnvio>(area, "formEnvio").Close();
+                Assert.False(area.booFormularioAberto);
+                Assert.Equal("", Settings.Default.ArquivosAbertosEmFormularios);
+            });
+        }
+
+        [Theory]
+        [InlineData("programa.EXE", 10L)]
+        [InlineData("sem_extensao", 10L)]
+        [InlineData("grande.zip", 11L * 1024 * 1024)]
+        [InlineData("inexistente.txt", -1L)]
+        public void DropLeavesOutRefusedFiles(string nome, long tamanho)
+        {
+            string pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            Ui.ClientList();
+            Ui.Run(() =>
+            {
+                AreaTransferencia area = Abre();
+                string recusado = tamanho < 0 ? Path.Combine(pasta, nome) : Arquivo(pasta, nome, tamanho);
+
+                Solta(area, recusado);
+                Assert.False(area.booFormularioAberto);
+
+                Solta(area, Arquivo(pasta, "aceito.txt"), recusado);
+                Assert.Equal("Arquivo Selecionado: aceito.txt", Listados(area));
+            });
+        }
+    }
+}
