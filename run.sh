@@ -10,22 +10,38 @@ if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb >/dev/null
 fi
 dotnet build src/TelviMex.csproj -nologo -v q
+dotnet build stubs/WorkSuite/WorkSuite.csproj -nologo -v q
+
+# The service stand-in, on the address of the setting WorkSuite_TelnelioPublisherWeb_WorkSuite,
+# unless one already answers there; it is stopped on the way out.
+servico() {
+  if ! (exec 3<>/dev/tcp/127.0.0.1/8734) 2>/dev/null; then
+    mono stubs/WorkSuite/bin/Debug/net48/WorkSuite.exe http://127.0.0.1:8734/ "$1" &
+    parar="${parar:-} $!"
+    for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/8734) 2>/dev/null && break; sleep 0.2; done
+  fi
+}
+parar=""
+trap 'kill $parar 2>/dev/null' EXIT
 
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 &
-  trap "kill $! 2>/dev/null" EXIT
+  parar="$!"
   export DISPLAY=:77
   sleep 1
 fi
 
 case "${1:-}" in
   test)
+    export WORKSUITE_DADOS="$(mktemp -d)"
+    servico "$WORKSUITE_DADOS"
     dotnet test tests/TelviMex.Tests -nologo --blame-hang-timeout 5m
     ;;
   start)
     dados="${XDG_DATA_HOME:-$HOME/.local/share}/Velnenix"
     mkdir -p "$dados"
     [ -f "$dados/clientes.xml" ] || cp src/clientes.xml "$dados/clientes.xml"
+    servico "${WORKSUITE_DADOS:-stubs/WorkSuite/dados}"
     mono src/bin/Debug/net48/TelviMex.exe
     ;;
   *) echo "usage: bash run.sh test|start" >&2; exit 2 ;;

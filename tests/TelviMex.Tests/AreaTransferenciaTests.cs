@@ -16,9 +16,7 @@ namespace TelviMex.Tests
 
         private static AreaTransferencia Abre()
         {
-            AreaTransferencia area = new AreaTransferencia();
-            area.Show();
-            return area;
+            return Ui.Area();
         }
 
         private static bool Marcado(AreaTransferencia area, string item)
@@ -198,19 +196,6 @@ namespace TelviMex.Tests
             });
         }
 
-        private static string Arquivo(string pasta, string nome, long tamanho = 10)
-        {
-            string caminho = Path.Combine(pasta, nome);
-            using (FileStream fs = File.Create(caminho)) fs.SetLength(tamanho);
-            return caminho;
-        }
-
-        private static void Solta(AreaTransferencia area, params string[] arquivos)
-        {
-            DataObject dados = new DataObject(DataFormats.FileDrop, arquivos);
-            Ui.Call(area, "AreaTransferencia_DragDrop", area, new DragEventArgs(dados, 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
-        }
-
         private static string Listados(AreaTransferencia area)
         {
             return Ui.Get<Label>(Ui.Get<radFormularioEnvio>(area, "formEnvio"), "lblArquivos").Text;
@@ -219,17 +204,16 @@ namespace TelviMex.Tests
         [Fact]
         public void DropOpensTheFormInNameOrderAndALaterDropAddsToIt()
         {
-            string pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            Ui.ClientList();
+            string pasta = Ui.Pasta();
             Ui.Run(() =>
             {
                 AreaTransferencia area = Abre();
 
-                Solta(area, Arquivo(pasta, "b.txt"), Arquivo(pasta, "a.pdf"));
+                Ui.Solta(area, Ui.Arquivo(pasta, "b.txt"), Ui.Arquivo(pasta, "a.pdf"));
                 Assert.True(area.booFormularioAberto);
                 Assert.Equal("Arquivos Selecionados: a.pdf, b.txt", Listados(area));
 
-                Solta(area, Arquivo(pasta, "c.doc"), Path.Combine(pasta, "a.pdf"));
+                Ui.Solta(area, Ui.Arquivo(pasta, "c.doc"), Path.Combine(pasta, "a.pdf"));
                 Assert.Equal("Arquivos Selecionados: a.pdf, b.txt, c.doc", Listados(area));
 
                 Ui.Get<radFormularioEnvio>(area, "formEnvio").Close();
@@ -245,17 +229,16 @@ namespace TelviMex.Tests
         [InlineData("inexistente.txt", -1L)]
         public void DropLeavesOutRefusedFiles(string nome, long tamanho)
         {
-            string pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            Ui.ClientList();
+            string pasta = Ui.Pasta();
             Ui.Run(() =>
             {
                 AreaTransferencia area = Abre();
-                string recusado = tamanho < 0 ? Path.Combine(pasta, nome) : Arquivo(pasta, nome, tamanho);
+                string recusado = tamanho < 0 ? Path.Combine(pasta, nome) : Ui.Arquivo(pasta, nome, tamanho);
 
-                Solta(area, recusado);
+                Ui.Solta(area, recusado);
                 Assert.False(area.booFormularioAberto);
 
-                Solta(area, Arquivo(pasta, "aceito.txt"), recusado);
+                Ui.Solta(area, Ui.Arquivo(pasta, "aceito.txt"), recusado);
                 Assert.Equal("Arquivo Selecionado: aceito.txt", Listados(area));
             });
         }
