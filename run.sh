@@ -11,6 +11,9 @@ if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null; then
 fi
 dotnet build src/TelviMex.csproj -nologo -v q
 dotnet build stubs/WorkSuite/WorkSuite.csproj -nologo -v q
+# The printer stand-in, loaded by Mono in place of winspool.drv; print jobs go to $WINSPOOL_JOBS.
+cc -shared -fPIC -o stubs/winspool/libwinspool.Drv.so stubs/winspool/winspool.c
+export LD_LIBRARY_PATH="$PWD/stubs/winspool${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 
 # The service stand-in, on the address of the setting WorkSuite_TelnelioPublisherWeb_WorkSuite,
 # unless one already answers there; it is stopped on the way out.
@@ -33,7 +36,7 @@ fi
 
 case "${1:-}" in
   test)
-    export WORKSUITE_DADOS="$(mktemp -d)"
+    export WORKSUITE_DADOS="$(mktemp -d)" WINSPOOL_JOBS="$(mktemp -d)"
     servico "$WORKSUITE_DADOS"
     dotnet test tests/TelviMex.Tests -nologo --blame-hang-timeout 5m
     ;;
@@ -41,6 +44,8 @@ case "${1:-}" in
     dados="${XDG_DATA_HOME:-$HOME/.local/share}/Velnenix"
     mkdir -p "$dados"
     [ -f "$dados/clientes.xml" ] || cp src/clientes.xml "$dados/clientes.xml"
+    export WINSPOOL_JOBS="${WINSPOOL_JOBS:-$PWD/stubs/winspool/jobs}"
+    mkdir -p "$WINSPOOL_JOBS"
     servico "${WORKSUITE_DADOS:-stubs/WorkSuite/dados}"
     mono src/bin/Debug/net48/TelviMex.exe
     ;;

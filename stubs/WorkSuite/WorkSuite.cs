@@ -2,7 +2,8 @@
 // this machine answering the SOAP 1.1 calls that the client makes (document/literal, namespace
 // http://tempuri.org/), from the seed DataSet XML seed.xml. What is published (the files and their
 // entries, lancamentos.xml) and the error log (erros.log) are kept in a data folder, so what is
-// published is what the print form lists, downloads and marks printed.
+// published is what the print form lists, downloads and marks printed; a GET of
+// CapaProcesso.aspx?processo=... answers the process's cover page.
 // Usage: mono WorkSuite.exe [prefix, http://127.0.0.1:8734/] [data folder, dados] [chave, chave-local]
 using System;
 using System.Collections.Generic;
@@ -56,6 +57,11 @@ namespace WorkSuite
 
         static void Atende(HttpListenerContext ctx)
         {
+            if (ctx.Request.HttpMethod == "GET")
+            {
+                CapaProcesso(ctx);
+                return;
+            }
             string corpo;
             try
             {
@@ -114,6 +120,24 @@ namespace WorkSuite
                 default:
                     throw new Exception("Método desconhecido: " + metodo);
             }
+        }
+
+        /// <summary>CapaProcesso.aspx?processo=...: the process's cover, a page with its data and entries.</summary>
+        static void CapaProcesso(HttpListenerContext ctx)
+        {
+            DataRow processo = ctx.Request.Url.AbsolutePath.EndsWith("/CapaProcesso.aspx") ? Processo(ctx.Request.QueryString["processo"] ?? "") : null;
+            string html = "<html><body><h1>Processo não encontrado</h1></body></html>";
+            if (processo != null)
+                html = "<html><body><h1>Processo " + SecurityElement.Escape(processo["referencia"].ToString()) + "</h1><p>Cliente: "
+                    + SecurityElement.Escape(processo["cliente"].ToString()) + "<br/>Transporte: " + processo["transporte"] + "<br/>Ano: " + processo["ano"] + "</p><ul>"
+                    + string.Concat(lancamentos.Rows.Cast<DataRow>().Where(l => l["referencia"].ToString() == processo["referencia"].ToString())
+                        .Select(l => "<li>" + l["codigo"] + " - " + SecurityElement.Escape(l["descricao"] + " - " + l["nome"]) + ((bool)l["impresso"] ? " (impresso)" : "") + "</li>"))
+                    + "</ul></body></html>";
+            ctx.Response.StatusCode = processo == null ? 404 : 200;
+            byte[] saida = Encoding.UTF8.GetBytes(html);
+            ctx.Response.ContentType = "text/html; charset=utf-8";
+            ctx.Response.OutputStream.Write(saida, 0, saida.Length);
+            ctx.Response.Close();
         }
 
         static string Resultado(string metodo, string valor)
