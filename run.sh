@@ -36,7 +36,9 @@ fi
 
 case "${1:-}" in
   test)
-    export WORKSUITE_DADOS="$(mktemp -d)" WINSPOOL_JOBS="$(mktemp -d)"
+    # The tests' own service data, print jobs and user data folder (where the client list goes).
+    export WORKSUITE_DADOS="$(mktemp -d)" WINSPOOL_JOBS="$(mktemp -d)" XDG_DATA_HOME="$(mktemp -d)"
+    if (exec 3<>/dev/tcp/127.0.0.1/8734) 2>/dev/null; then echo "port 8734 is in use: stop the running service" >&2; exit 1; fi
     servico "$WORKSUITE_DADOS"
     dotnet test tests/TelviMex.Tests -nologo --blame-hang-timeout 5m
     ;;

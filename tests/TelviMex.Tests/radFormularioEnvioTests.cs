@@ -146,7 +146,6 @@ namespace TelviMex.Tests
         [InlineData("IM-2002", "Beta Importadora S.A.", "btnMaritmo", "", "Informe um tipo de documento")]
         [InlineData("IM-2002", "Beta Importadora S.A.", "btnMaritmo", "Packing List", "Tipo de documento inválido")]
         [InlineData("IA-1001", "Alfa Comercio Exterior Ltda", "btnAereo", "Packing List", "Informe o CNPJ")]
-        [InlineData("IA-1001", "Beta Importadora S.A.", "btnAereo", "Packing List", "Cliente não pertence ao processo")]
         [InlineData("XX-0000", "Beta Importadora S.A.", "btnMaritmo", "Packing List", "Transporte não corresponde com o processo")]
         public void ConfirmarShowsTheFirstFailingCheckInRed(string referencia, string cliente, string transporte, string tipo, string mensagem)
         {
@@ -157,6 +156,24 @@ namespace TelviMex.Tests
                 Confirma(f, transporte, tipo);
                 Assert.Equal(mensagem, Status(f));
                 Assert.Equal(Color.Red, C<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
+            });
+        }
+
+        [Theory]
+        [InlineData("", "IA-1001", "Beta Importadora S.A.", "Cliente não pertence ao processo")]
+        [InlineData("6", "XX-0000", "", "Processo não encontrado")]
+        public void ServiceRefusalIsShownInRed(string tipoUnico, string referencia, string cliente, string recusa)
+        {
+            Ui.Run(() =>
+            {
+                Settings.Default["CdTipoDocObrigatorio"] = tipoUnico;
+                Settings.Default["DsTipoDocObrigatorio"] = "ICMS";
+                radFormularioEnvio f = Solta(Nome(".txt"));
+                Preenche(f, referencia, cliente);
+                Confirma(f, tipoUnico == "" ? "btnAereo" : null, tipoUnico == "" ? "Packing List" : "ICMS");
+                Assert.Equal(recusa, Status(f));
+                Assert.Equal(Color.Red, C<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
+                Assert.True(f.Enabled);
             });
         }
 
