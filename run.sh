@@ -28,10 +28,12 @@ parar=""
 trap 'kill $parar 2>/dev/null' EXIT
 
 if [ -z "${DISPLAY:-}" ]; then
-  Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  # Xvfb picks a free display and writes its number once it is ready.
+  tela="$(mktemp)"
+  Xvfb -displayfd 1 -screen 0 1280x1024x24 >"$tela" 2>/dev/null &
   parar="$!"
-  export DISPLAY=:77
-  sleep 1
+  for _ in $(seq 50); do [ -s "$tela" ] && break; sleep 0.2; done
+  export DISPLAY=":$(cat "$tela")"
 fi
 
 case "${1:-}" in
