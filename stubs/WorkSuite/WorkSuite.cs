@@ -97,9 +97,8 @@ namespace WorkSuite
                 case "RetTipoDocumento":
                     return Resultado(metodo, RetTipoDocumento(p("referencia")));
                 case "ValidaPublicacao":
-                    List<string> arquivos = chamada["arquivos", Ns].ChildNodes.OfType<XmlElement>().Select(a => a.InnerText).ToList();
                     return Resultado(metodo, ValidaPublicacao(p("referencia"), p("cnpj"), p("razaoSocial"), p("transporte"),
-                        p("tipoDocUnico") == "true", p("tipoDocumento"), arquivos));
+                        p("tipoDocUnico") == "true", p("tipoDocumento")));
                 case "PublicaArquivo":
                     return Resultado(metodo, PublicaArquivo(Crypto.Decrypt(p("usuario")), Crypto.Decrypt(p("tipoDocumento")),
                         Crypto.Decrypt(p("referencia")), Crypto.Decrypt(p("cliente")), Crypto.Decrypt(p("nomeArquivo")),
@@ -177,7 +176,7 @@ namespace WorkSuite
         }
 
         static string ValidaPublicacao(string referencia, string cnpj, string razaoSocial, string transporte,
-            bool tipoDocUnico, string tipoDocumento, List<string> arquivos)
+            bool tipoDocUnico, string tipoDocumento)
         {
             DataRow processo = Processo(referencia);
             if (processo == null)
@@ -193,8 +192,6 @@ namespace WorkSuite
                 if (Cnpjs(processo["cd_grupo"].ToString()).Any() && !Cnpjs(processo["cd_grupo"].ToString()).Contains(cnpj))
                     return "CNPJ não pertence ao grupo do cliente";
             }
-            if (arquivos.Count == 0)
-                return "Nenhum arquivo informado";
             int anoAtual = seed.Tables["processo"].Rows.Cast<DataRow>().Max(r => Convert.ToInt32(r["ano"]));
             if (Convert.ToInt32(processo["ano"]) < anoAtual)
                 return "[referencia_antiga]";
