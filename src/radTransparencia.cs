@@ -16,7 +16,6 @@ namespace TelviMex
             this.trackOpacidade.Minimum = 1;
             this.trackOpacidade.Maximum = 100;
             this.trackOpacidade.TickFrequency = 10;
-            this.trackOpacidade.Scroll += new EventHandler(this.trackOpacidade_Scroll);
             this.ClientSize = new Size(260, 45);
             this.Controls.Add(this.trackOpacidade);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
@@ -28,6 +27,8 @@ namespace TelviMex
         private void radTransparencia_Load(object sender, EventArgs e)
         {
             this.trackOpacidade.Value = Math.Max(1, (int)Math.Round(this.Owner.Opacity * 100));
+            // Hooked only now: Mono's TrackBar raises Scroll with its minimum when its handle is made.
+            this.trackOpacidade.Scroll += new EventHandler(this.trackOpacidade_Scroll);
         }
 
         private void trackOpacidade_Scroll(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -39,21 +40,36 @@ namespace TelviMex.Tests
         {
             Ui.Run(() =>
             {
+                // A first start: nothing saved yet, so the colour is left at its default.
+                foreach (string salvo in Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories))
+                    if (salvo.Contains("TelviMex.Tests")) File.Delete(salvo);
+                Settings.Default.Reload();
                 Settings.Default.ValorOpacity = 0.3;
                 Settings.Default.SempreVisivel = false;
                 Settings.Default.Fixo = true;
-                Settings.Default.CorFundo = Color.Red;
                 Settings.Default.TamanhoLargura = 300;
                 Settings.Default.TamanhoAltura = 200;
                 Settings.Default.PosicaoX = 40;
                 Settings.Default.PosicaoY = 50;
                 Settings.Default.Save();
 
+                // What a new start reads back, the untouched colour included. Mono saves no user
+                // setting that the program's config file gives a value (the test host has no entry
+                // assembly, so its provider does not read that file here).
+                Assert.Empty(((ClientSettingsSection)ConfigurationManager.OpenExeConfiguration(typeof(AreaTransferencia).Assembly.Location).GetSection("userSettings/TelviMex.Properties.Settings")).Settings);
+                Settings salvas = new Settings();
+                Assert.Equal(0.3, salvas.ValorOpacity, 2);
+                Assert.False(salvas.SempreVisivel);
+                Assert.True(salvas.Fixo);
+                Assert.Equal(Color.FromArgb(192, 192, 192).ToArgb(), salvas.CorFundo.ToArgb());
+                Assert.Equal(new Size(300, 200), new Size(salvas.TamanhoLargura, salvas.TamanhoAltura));
+                Assert.Equal(new Point(40, 50), new Point(salvas.PosicaoX, salvas.PosicaoY));
+
                 AreaTransferencia area = Abre();
 
                 Assert.Equal(0.3, area.Opacity, 2);
                 Assert.False(area.TopMost);
-                Assert.Equal(Color.Red.ToArgb(), area.BackColor.ToArgb());
+                Assert.Equal(Color.FromArgb(192, 192, 192).ToArgb(), area.BackColor.ToArgb());
                 Assert.Equal(new Size(300, 200), area.ClientSize);
                 Assert.Equal(new Point(40, 50), area.Location);
                 Assert.True(Marcado(area, "toolStripTransp3"));
@@ -140,14 +156,20 @@ namespace TelviMex.Tests
                 Assert.True(Marcado(area, "toolStripTransp7"));
                 Assert.False(Marcado(area, "personalizarToolStripMenuItem"));
 
+                double aberta = 0;
+                int polegar = 0;
                 Ui.OnModal(dialogo =>
                 {
+                    aberta = area.Opacity;
+                    polegar = Ui.Get<TrackBar>(dialogo, "trackOpacidade").Value;
                     Ui.Get<TrackBar>(dialogo, "trackOpacidade").Value = 55;
                     Ui.Call(dialogo, "trackOpacidade_Scroll", dialogo, EventArgs.Empty);
                     dialogo.Close();
                 });
                 Clica(area, "personalizarToolStripMenuItem");
 
+                Assert.Equal(0.7, aberta, 2);
+                Assert.Equal(70, polegar);
                 Assert.Equal(0.55, area.Opacity, 2);
                 Assert.True(Marcado(area, "personalizarToolStripMenuItem"));
                 Assert.False(Marcado(area, "toolStripTransp7"));
