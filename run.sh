@@ -4,10 +4,12 @@
 set -eu
 cd "$(dirname "$0")"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+# The forms' "Microsoft Sans Serif" is Liberation Sans here (fonts-liberation, same metrics).
+export FONTCONFIG_FILE="$PWD/fonts.conf"
 
-if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null; then
+if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null || ! dpkg -s fonts-liberation xdg-utils >/dev/null 2>&1; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb fonts-liberation xdg-utils >/dev/null
 fi
 dotnet build src/TelviMex.csproj -nologo -v q
 dotnet build stubs/WorkSuite/WorkSuite.csproj -nologo -v q

@@ -543,7 +543,11 @@ namespace TelviMex
 
         private void linkCapaProcesso_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(e.Link.LinkData.ToString());
+            // Mono's Process.Start opens no URL on Unix: xdg-open hands it to the default browser.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", e.Link.LinkData.ToString());
+            else
+                System.Diagnostics.Process.Start(e.Link.LinkData.ToString());
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -50,8 +51,16 @@ namespace TelviMex.Tests
                 Assert.Equal(new[] { "Commercial Invoice pdf Aguardando", "Packing List txt Aguardando" },
                     documentos.Rows.Cast<DataRow>().Select(r => r["Tipo de Documento"] + " " + r["Extensão"] + " " + r["Status"]));
 
-                string capa = Ui.Get<LinkLabel>(f, "linkCapaProcesso").Links[0].LinkData.ToString();
+                // The cover page goes to the default browser: here a script that records the URL it is given.
+                string pasta = Ui.Pasta(), navegador = Path.Combine(pasta, "navegador.sh"), recebida = Path.Combine(pasta, "url");
+                File.WriteAllText(navegador, "echo \"$1\" > '" + recebida + "'\n");
+                Environment.SetEnvironmentVariable("BROWSER", "sh " + navegador);
+                LinkLabel link = Ui.Get<LinkLabel>(f, "linkCapaProcesso");
+                Ui.Call(f, "linkCapaProcesso_LinkClicked", link, new LinkLabelLinkClickedEventArgs(link.Links[0]));
+                Ui.Until(() => File.Exists(recebida) && File.ReadAllText(recebida).EndsWith("\n"));
+                string capa = File.ReadAllText(recebida).Trim();
                 Assert.Equal("http://127.0.0.1:8734/CapaProcesso.aspx?processo=IA-1001", capa);
+                Assert.True(f.Visible);
                 Assert.Contains("Alfa Comercio Exterior Ltda", new WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(capa));
             });
         }
@@ -64,7 +73,11 @@ namespace TelviMex.Tests
                 string[] antes = Directory.GetFiles(Environment.GetEnvironmentVariable("WINSPOOL_JOBS"));
                 radImprimirProcesso f = Abre();
                 Ui.Get<ListBox>(f, "listBoxProcessos").SelectedIndex = 0;
-                Ui.Get<Button>(f, "btnImprimir").PerformClick();
+                Button imprimir = Ui.Get<Button>(f, "btnImprimir");
+                // A window manager holds the form at its fixed size (MinimumSize = MaximumSize).
+                Rectangle cliente = new Rectangle(Point.Empty, f.MaximumSize - (f.Size - f.ClientSize));
+                Assert.True(cliente.Contains(imprimir.Bounds), "Imprimir lies outside the form");
+                imprimir.PerformClick();
 
                 Assert.Empty(Ui.Get<ListBox>(f, "listBoxProcessos").Items);
                 string pasta = Directory.GetDirectories(Path.Combine(Application.StartupPath, "Docs"), "IA-1001 - Data *")
