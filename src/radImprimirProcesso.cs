@@ -290,6 +290,7 @@ namespace TelviMex
                             case WebExceptionStatus.NameResolutionFailure:
                                 {
                                     MessageBox.Show("Servidor remoto indisponível");
+                                    this.Enabled = true;
                                     break;
                                 }
                             default:

@@ -66,6 +66,20 @@ namespace TelviMex.Tests
         }
 
         [Fact]
+        public void AnUnreachableServiceIsShownAndLeavesTheFormUsable()
+        {
+            Ui.Run(() =>
+            {
+                Settings.Default["WorkSuite_TelnelioPublisherWeb_WorkSuite"] = "http://127.0.0.1:1/WorkSuite.asmx";
+                string mensagem = null;
+                Ui.OnModal(caixa => { mensagem = Ui.Get<string>(caixa, "msgbox_text"); caixa.Close(); });
+                radImprimirProcesso f = Abre();
+                Assert.Equal("Servidor remoto indisponível", mensagem);
+                Assert.True(f.Enabled);
+            });
+        }
+
+        [Fact]
         public void ImprimirDownloadsPrintsAndMarksTheProcessPrinted()
         {
             Ui.Run(() =>
