@@ -927,6 +927,7 @@ namespace TelviMex
                             case System.Net.WebExceptionStatus.KeepAliveFailure:
                             case System.Net.WebExceptionStatus.NameResolutionFailure:
                             case System.Net.WebExceptionStatus.SendFailure:
+                                booPublicando = false;
                                 desbloqueiaFormulario();
                                 toolStripStatusLabel2.Text = "Servidor remoto indisponível";
                                 toolStripStatusLabel2.ForeColor = Color.Red;
@@ -1047,6 +1048,7 @@ namespace TelviMex
                             case System.Net.WebExceptionStatus.KeepAliveFailure:
                             case System.Net.WebExceptionStatus.NameResolutionFailure:
                             case System.Net.WebExceptionStatus.SendFailure:
+                                booPublicando = false;
                                 desbloqueiaFormulario();
                                 toolStripStatusLabel2.Text = "Servidor remoto indisponível";
                                 toolStripStatusLabel2.ForeColor = Color.Red;
@@ -1589,9 +1591,11 @@ namespace TelviMex
                     else
                         retorno = "Referência telnelio inválida";
                 }
+                else
+                    booPublicando = false;
 
-                // Only a failure found here resets booPublicando. When a request was sent, its
-                // completion handler decides what happens next.
+                // A file or field failure found here resets booPublicando. When a request was
+                // sent, its completion handler decides what happens next.
                 if (retorno != "")
                 {
                     booPublicando = false;

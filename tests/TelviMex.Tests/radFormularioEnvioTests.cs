@@ -189,6 +189,9 @@ namespace TelviMex.Tests
                 Ui.OnModal(caixa => { mensagem = caixa.Text; caixa.DialogResult = DialogResult.OK; });
                 Confirma(f, null, "");
                 Assert.NotNull(mensagem);
+                // A stopped publication leaves the lookups of the fields working.
+                Preenche(f, "IM-2002", "");
+                Assert.Equal("2", C<string>(f, "codTransporte"));
 
                 File.WriteAllText(Path.Combine(pasta, apagado), "x");
                 using (new FileStream(Path.Combine(pasta, emUso), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
