@@ -776,11 +776,10 @@ namespace TelviMex
                 {
                     foreach (string file in files)
                     {
-                        // The list of files already open in forms is one string joined by ';', and
-                        // it is tested with a substring Contains. A path that appears inside a
-                        // longer path already in the list is therefore skipped as if it were a
-                        // duplicate.
-                        if (!TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios.Contains(file))
+                        // The list of files already open in forms is one string joined by ';'. It
+                        // is tested with both ends padded by ';', so that only a whole path
+                        // matches, not one that appears inside a longer path.
+                        if (!(";" + TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios + ";").Contains(";" + file + ";"))
                         {
                             bool booPermiteInclusao = true;
                             string strExtensao = System.IO.Path.GetExtension(file).ToLower();
@@ -816,7 +815,7 @@ namespace TelviMex
 										// The same Contains test is repeated here before the path
 										// is recorded. The list is only changed in memory and is
 										// not saved in this method.
-										if (!TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios.Contains(file))
+										if (!(";" + TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios + ";").Contains(";" + file + ";"))
 											if (TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios != "" && TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios != ";")
 												TelviMex.Properties.Settings.Default.ArquivosAbertosEmFormularios += ";" + file;
 											else

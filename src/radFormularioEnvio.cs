@@ -1094,8 +1094,8 @@ namespace TelviMex
                             Application.DoEvents();
 
                             DataRow r = lstRow[indiceArquivo];
-                            // Unlike the first file, later files are read without a local catch,
-                            // so a read failure here goes to the outer handler.
+                            // Later files are read without a local catch, so a read failure
+                            // here goes to the outer handler, as it does for the first file.
                             byte[] arqBytes = File.ReadAllBytes(r["ds_arquivo_completo"].ToString());
 
                             TelnelioPublisherWeb.WorkSuite pub = new WorkSuite();
@@ -1299,6 +1299,7 @@ namespace TelviMex
                     DataTable dCodigoTipoDoc = DbArquivo.FromText(retorno).Tables[0];
 
                     lstTiposDoc.Clear();
+                    tipoDocAutoCompleteSrc.Clear();
                     bool booAchouSelecionado = false;
                     for (int x = 0; x < dCodigoTipoDoc.Rows.Count; x++)
                     {
@@ -1731,14 +1732,15 @@ namespace TelviMex
                     DataRow r = lstRow[indiceArquivo];
                     byte[] arqBytes = new byte[0];
 
-                    // If the first file cannot be read, an empty byte array is sent in its place
-                    // rather than stopping the cycle.
+                    // If the first file cannot be read, the failure goes on to the outer handler,
+                    // as it does for later files, and nothing is sent in its place.
                     try
                     {
                         arqBytes = File.ReadAllBytes(r["ds_arquivo_completo"].ToString());
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
 
                     TelnelioPublisherWeb.WorkSuite pub = new WorkSuite();
@@ -1810,14 +1812,15 @@ namespace TelviMex
                 }
 
                 // The setting is a list of file paths separated by semicolons. Each of this form's
-                // paths is cut out and doubled separators are collapsed. For example, "a;b;c" with
-                // b removed becomes "a;;c" and then "a;c". A lone ";" left over is reset to "".
+                // paths is cut out whole, with both ends padded by ';' so that a longer path that
+                // holds it stays, and doubled separators are collapsed. For example, "a;b;c" with
+                // b removed becomes "a;c". A lone ";" left over is reset to "".
                 String strAbertos = Properties.Settings.Default.ArquivosAbertosEmFormularios;
                 for (int x = 0; x < lstRow.Count; x++)
                 {
-                    if (strAbertos.Contains(lstRow[x]["ds_arquivo_completo"].ToString()))
+                    if ((";" + strAbertos + ";").Contains(";" + lstRow[x]["ds_arquivo_completo"].ToString() + ";"))
                     {
-                        strAbertos = strAbertos.Replace(lstRow[x]["ds_arquivo_completo"].ToString(), "");
+                        strAbertos = (";" + strAbertos + ";").Replace(";" + lstRow[x]["ds_arquivo_completo"].ToString() + ";", ";").Trim(';');
                         while (strAbertos.Contains(";;"))
                             strAbertos = strAbertos.Replace(";;", ";");
                     }
