@@ -50,12 +50,12 @@ namespace TelviMex
                     {
                         for (Exception excecao2 = excecao; excecao2 != null; excecao2 = excecao2.InnerException)
                             mens_erro = mens_erro + " || Falha ao inserir erro: " + excecao2.Message + " || StackTrace: " + excecao2.StackTrace;
-                        radErro perrorm = new radErro(mens_erro);
-                        perrorm.ShowDialog();
+                        radErro frmErro = new radErro(mens_erro);
+                        frmErro.ShowDialog();
                     }
 #else
-        radErro perrorm = new radErro(mens_erro);
-        perrorm.ShowDialog();
+        radErro frmErro = new radErro(mens_erro);
+        frmErro.ShowDialog();
 #endif
                 }
                 finally
@@ -256,12 +256,12 @@ namespace TelviMex
                     {
                         for (Exception excecao2 = excecao; excecao2 != null; excecao2 = excecao2.InnerException)
                             mens_erro = mens_erro + " || Falha ao inserir erro: " + excecao2.Message + " || StackTrace: " + excecao2.StackTrace;
-                        radErro perrorm = new radErro(mens_erro);
-                        perrorm.ShowDialog();
+                        radErro frmErro = new radErro(mens_erro);
+                        frmErro.ShowDialog();
                     }
 #else
-        radErro perrorm = new radErro(mens_erro);
-        perrorm.ShowDialog();
+        radErro frmErro = new radErro(mens_erro);
+        frmErro.ShowDialog();
 #endif
                 }
                 finally
@@ -343,12 +343,12 @@ namespace TelviMex
                     {
                         for (Exception excecao2 = excecao; excecao2 != null; excecao2 = excecao2.InnerException)
                             mens_erro = mens_erro + " || Falha ao inserir erro: " + excecao2.Message + " || StackTrace: " + excecao2.StackTrace;
-                        radErro perrorm = new radErro(mens_erro);
-                        perrorm.ShowDialog();
+                        radErro frmErro = new radErro(mens_erro);
+                        frmErro.ShowDialog();
                     }
 #else
-        radErro perrorm = new radErro(mens_erro);
-        perrorm.ShowDialog();
+        radErro frmErro = new radErro(mens_erro);
+        frmErro.ShowDialog();
 #endif
                 }
                 finally
@@ -416,12 +416,12 @@ namespace TelviMex
                     {
                         for (Exception excecao2 = excecao; excecao2 != null; excecao2 = excecao2.InnerException)
                             mens_erro = mens_erro + " || Falha ao inserir erro: " + excecao2.Message + " || StackTrace: " + excecao2.StackTrace;
-                        radErro perrorm = new radErro(mens_erro);
-                        perrorm.ShowDialog();
+                        radErro frmErro = new radErro(mens_erro);
+                        frmErro.ShowDialog();
                     }
 #else
-        radErro perrorm = new radErro(mens_erro);
-        perrorm.ShowDialog();
+        radErro frmErro = new radErro(mens_erro);
+        frmErro.ShowDialog();
 #endif
                 }
                 finally
@@ -521,12 +521,12 @@ namespace TelviMex
                     {
                         for (Exception excecao2 = excecao; excecao2 != null; excecao2 = excecao2.InnerException)
                             mens_erro = mens_erro + " || Falha ao inserir erro: " + excecao2.Message + " || StackTrace: " + excecao2.StackTrace;
-                        radErro perrorm = new radErro(mens_erro);
-                        perrorm.ShowDialog();
+                        radErro frmErro = new radErro(mens_erro);
+                        frmErro.ShowDialog();
                     }
 #else
-        radErro perrorm = new radErro(mens_erro);
-        perrorm.ShowDialog();
+        radErro frmErro = new radErro(mens_erro);
+        frmErro.ShowDialog();
 #endif
                 }
                 finally
