@@ -435,7 +435,7 @@ namespace TelviMex
             }
         }
 
-        private void btnFerroviario_Click(object sender, System.EventArgs e)
+        private void btnRodoviario_Click(object sender, System.EventArgs e)
         {
             btnAereo.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             btnMaritmo.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
@@ -2267,7 +2267,7 @@ namespace TelviMex
             this.btnRodoviario.Size = new System.Drawing.Size(47, 43);
             this.btnRodoviario.TabIndex = 5;
             this.btnRodoviario.UseVisualStyleBackColor = false;
-            this.btnRodoviario.Click += new System.EventHandler(this.btnFerroviario_Click);
+            this.btnRodoviario.Click += new System.EventHandler(this.btnRodoviario_Click);
             // 
             // btnAereo
             // 
