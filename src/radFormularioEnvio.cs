@@ -186,11 +186,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -256,11 +255,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -377,11 +375,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -487,11 +484,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -541,11 +537,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -683,11 +678,10 @@ namespace TelviMex
                             }
                             catch (Exception er)
                             {
-                                Exception x = er;
-                                while (x != null)
+                                while (er != null)
                                 {
-                                    texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                                    x = x.InnerException;
+                                    texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                                    er = er.InnerException;
                                 }
 
                                 radErro erro = new radErro(texto);
@@ -726,11 +720,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -792,11 +785,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -894,11 +886,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -985,8 +976,7 @@ namespace TelviMex
                     }
                     catch (Exception err)
                     {
-                        Exception ex = new Exception("Erro ao publicar arquivos.", err);
-                        throw ex;
+                        throw new Exception("Erro ao publicar arquivos.", err);
                     }
                 }
             }
@@ -1015,11 +1005,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1153,11 +1142,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1242,11 +1230,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1351,11 +1338,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1630,11 +1616,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1689,11 +1674,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1730,18 +1714,9 @@ namespace TelviMex
                     Application.DoEvents();
 
                     DataRow r = lstRow[indiceArquivo];
-                    byte[] arqBytes = new byte[0];
-
                     // If the first file cannot be read, the failure goes on to the outer handler,
                     // as it does for later files, and nothing is sent in its place.
-                    try
-                    {
-                        arqBytes = File.ReadAllBytes(r["ds_arquivo_completo"].ToString());
-                    }
-                    catch (Exception)
-                    {
-                        throw;
-                    }
+                    byte[] arqBytes = File.ReadAllBytes(r["ds_arquivo_completo"].ToString());
 
                     TelnelioPublisherWeb.WorkSuite pub = new WorkSuite();
                     pub.Timeout = Properties.Settings.Default.Timeout;
@@ -1781,11 +1756,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
@@ -1859,11 +1833,10 @@ namespace TelviMex
                     }
                     catch (Exception er)
                     {
-                        Exception x = er;
-                        while (x != null)
+                        while (er != null)
                         {
-                            texto = texto + " || Falha ao inserir erro: " + x.Message + " || StackTrace: " + x.StackTrace;
-                            x = x.InnerException;
+                            texto = texto + " || Falha ao inserir erro: " + er.Message + " || StackTrace: " + er.StackTrace;
+                            er = er.InnerException;
                         }
 
                         radErro erro = new radErro(texto);
