@@ -809,7 +809,7 @@ namespace TelviMex
                                 if (fiArquivo.Exists)
                                 {
                                     //Verifica se o tamanho do arquivo é autorizado
-									if (fiArquivo.Length <= TelviMex.Global.ConvertMegabytesToBytes(Convert.ToInt32(TelviMex.Properties.Settings.Default.TamanhoAutorizado)))
+									if (fiArquivo.Length <= TelviMex.Global.ConvertMegabytesToBytes(TelviMex.Properties.Settings.Default.TamanhoAutorizado))
 									{
 										
 										// The same Contains test is repeated here before the path
