@@ -31,31 +31,31 @@ namespace TelviMex.Tests
             return Ui.Get<radFormularioEnvio>(area, "formEnvio");
         }
 
-        private static T C<T>(radFormularioEnvio f, string nome)
+        private static T Controle<T>(radFormularioEnvio f, string nome)
         {
             return Ui.Get<T>(f, nome);
         }
 
         private static string Status(radFormularioEnvio f)
         {
-            return C<RadLabelElement>(f, "toolStripStatusLabel2").Text;
+            return Controle<RadLabelElement>(f, "toolStripStatusLabel2").Text;
         }
 
         /// <summary>Fills the fields as a user types them, leaving each field as the form's events do.</summary>
         private static void Preenche(radFormularioEnvio f, string referencia, string cliente)
         {
-            C<TextBox>(f, "cbCliente").Text = cliente;
-            C<MaskedTextBox>(f, "maskedTextBox1").Text = referencia;
-            Ui.Call(f, "validaFormMostraCnpj", C<MaskedTextBox>(f, "maskedTextBox1"), EventArgs.Empty);
+            Controle<TextBox>(f, "cbCliente").Text = cliente;
+            Controle<MaskedTextBox>(f, "maskedTextBox1").Text = referencia;
+            Ui.Call(f, "validaFormMostraCnpj", Controle<MaskedTextBox>(f, "maskedTextBox1"), EventArgs.Empty);
             Ui.Settle();
         }
 
         private static void Confirma(radFormularioEnvio f, string transporte, string tipo)
         {
             if (transporte != null)
-                C<Button>(f, transporte).PerformClick();
-            C<TextBox>(f, "txtTipoDocumento").Text = tipo;
-            C<RadButton>(f, "button1").PerformClick();
+                Controle<Button>(f, transporte).PerformClick();
+            Controle<TextBox>(f, "txtTipoDocumento").Text = tipo;
+            Controle<RadButton>(f, "button1").PerformClick();
             Ui.Settle();
         }
 
@@ -80,7 +80,7 @@ namespace TelviMex.Tests
         {
             Ui.Run(() =>
             {
-                AutoCompleteStringCollection nomes = C<TextBox>(Solta("a.txt"), "cbCliente").AutoCompleteCustomSource;
+                AutoCompleteStringCollection nomes = Controle<TextBox>(Solta("a.txt"), "cbCliente").AutoCompleteCustomSource;
                 Assert.Equal(new[] { "Alfa Comercio Exterior Ltda", "Beta Importadora S.A.", "Gama Logistica Ltda" }, nomes.Cast<string>());
             });
         }
@@ -92,8 +92,8 @@ namespace TelviMex.Tests
             {
                 radFormularioEnvio f = Solta("a.txt");
                 Preenche(f, "IM-2002", "");
-                Assert.Equal(new[] { "Commercial Invoice|1", "Draft de BL|4", "Nota Fiscal|5" }, C<List<string>>(f, "lstTiposDoc"));
-                Assert.Equal("2", C<string>(f, "codTransporte"));
+                Assert.Equal(new[] { "Commercial Invoice|1", "Draft de BL|4", "Nota Fiscal|5" }, Controle<List<string>>(f, "lstTiposDoc"));
+                Assert.Equal("2", Controle<string>(f, "codTransporte"));
             });
         }
 
@@ -104,22 +104,22 @@ namespace TelviMex.Tests
             {
                 radFormularioEnvio f = Solta("a.txt");
                 Preenche(f, "IA-1001", "Alfa Comercio Exterior Ltda");
-                Assert.True(C<TextBox>(f, "txtCnpj").Visible);
+                Assert.True(Controle<TextBox>(f, "txtCnpj").Visible);
 
-                C<TextBox>(f, "txtCnpj").Text = "55";
+                Controle<TextBox>(f, "txtCnpj").Text = "55";
                 Ui.Call(f, "txtCnpj_Leave", f, EventArgs.Empty);
                 Ui.Settle();
-                Assert.Equal("98.765.432/0001-", C<Label>(f, "lblCnpj").Text);
+                Assert.Equal("98.765.432/0001-", Controle<Label>(f, "lblCnpj").Text);
 
-                C<TextBox>(f, "txtCnpj").Text = "77";
+                Controle<TextBox>(f, "txtCnpj").Text = "77";
                 Ui.Call(f, "txtCnpj_Leave", f, EventArgs.Empty);
                 Ui.Settle();
-                Assert.Equal("     .       .        /      -", C<Label>(f, "lblCnpj").Text);
+                Assert.Equal("     .       .        /      -", Controle<Label>(f, "lblCnpj").Text);
 
-                C<TextBox>(f, "cbCliente").Text = "Beta Importadora S.A.";
-                Ui.Call(f, "validaFormMostraCnpj", C<TextBox>(f, "cbCliente"), EventArgs.Empty);
+                Controle<TextBox>(f, "cbCliente").Text = "Beta Importadora S.A.";
+                Ui.Call(f, "validaFormMostraCnpj", Controle<TextBox>(f, "cbCliente"), EventArgs.Empty);
                 Ui.Settle();
-                Assert.False(C<TextBox>(f, "txtCnpj").Visible);
+                Assert.False(Controle<TextBox>(f, "txtCnpj").Visible);
             });
         }
 
@@ -129,11 +129,11 @@ namespace TelviMex.Tests
             Ui.Run(() =>
             {
                 radFormularioEnvio f = Solta("a.txt");
-                C<Button>(f, "btnAereo").PerformClick();
-                C<Button>(f, "btnMaritmo").PerformClick();
-                Assert.Equal(FlatStyle.Popup, C<Button>(f, "btnMaritmo").FlatStyle);
-                Assert.Equal(FlatStyle.Standard, C<Button>(f, "btnAereo").FlatStyle);
-                Assert.Equal(FlatStyle.Standard, C<Button>(f, "btnRodoviario").FlatStyle);
+                Controle<Button>(f, "btnAereo").PerformClick();
+                Controle<Button>(f, "btnMaritmo").PerformClick();
+                Assert.Equal(FlatStyle.Popup, Controle<Button>(f, "btnMaritmo").FlatStyle);
+                Assert.Equal(FlatStyle.Standard, Controle<Button>(f, "btnAereo").FlatStyle);
+                Assert.Equal(FlatStyle.Standard, Controle<Button>(f, "btnRodoviario").FlatStyle);
             });
         }
 
@@ -155,7 +155,7 @@ namespace TelviMex.Tests
                 Preenche(f, referencia, cliente);
                 Confirma(f, transporte, tipo);
                 Assert.Equal(mensagem, Status(f));
-                Assert.Equal(Color.Red, C<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
+                Assert.Equal(Color.Red, Controle<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
             });
         }
 
@@ -172,7 +172,7 @@ namespace TelviMex.Tests
                 Preenche(f, referencia, cliente);
                 Confirma(f, tipoUnico == "" ? "btnAereo" : null, tipoUnico == "" ? "Packing List" : "ICMS");
                 Assert.Equal(recusa, Status(f));
-                Assert.Equal(Color.Red, C<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
+                Assert.Equal(Color.Red, Controle<RadLabelElement>(f, "toolStripStatusLabel2").ForeColor);
                 Assert.True(f.Enabled);
             });
         }
@@ -191,7 +191,7 @@ namespace TelviMex.Tests
                 Assert.NotNull(mensagem);
                 // A stopped publication leaves the lookups of the fields working.
                 Preenche(f, "IM-2002", "");
-                Assert.Equal("2", C<string>(f, "codTransporte"));
+                Assert.Equal("2", Controle<string>(f, "codTransporte"));
 
                 File.WriteAllText(Path.Combine(pasta, apagado), "x");
                 using (new FileStream(Path.Combine(pasta, emUso), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
@@ -212,7 +212,7 @@ namespace TelviMex.Tests
                 string a = Nome(".pdf"), b = Nome(".txt");
                 radFormularioEnvio f = Solta(a, b);
                 List<string> textos = new List<string>();
-                C<RadLabelElement>(f, "toolStripStatusLabel2").TextChanged += (s, e) => textos.Add(Status(f));
+                Controle<RadLabelElement>(f, "toolStripStatusLabel2").TextChanged += (s, e) => textos.Add(Status(f));
 
                 Preenche(f, "IM-2002", "Beta Importadora S.A.");
                 Confirma(f, "btnMaritmo", "Draft de BL");
@@ -256,9 +256,9 @@ namespace TelviMex.Tests
                 string[] nomes = { Nome(".a"), Nome(".b"), Nome(".c") };
                 radFormularioEnvio f = Solta(nomes);
                 Preenche(f, "IM-2002", "Beta Importadora S.A.");
-                C<Button>(f, "btnMaritmo").PerformClick();
-                C<TextBox>(f, "txtTipoDocumento").Text = "Nota Fiscal";
-                C<RadButton>(f, "button1").PerformClick();
+                Controle<Button>(f, "btnMaritmo").PerformClick();
+                Controle<TextBox>(f, "txtTipoDocumento").Text = "Nota Fiscal";
+                Controle<RadButton>(f, "button1").PerformClick();
                 Ui.Until(() => Status(f).StartsWith("Enviando"));
 
                 Ui.Call(f, "button2_Click", f, EventArgs.Empty);
@@ -294,13 +294,13 @@ namespace TelviMex.Tests
                 string a = Nome(".pdf");
                 radFormularioEnvio f = Solta(a);
 
-                Assert.False(C<TextBox>(f, "txtTipoDocumento").Enabled);
-                Assert.False(C<TextBox>(f, "cbCliente").Enabled);
-                Assert.False(C<Button>(f, "btnAereo").Enabled);
-                Assert.True(C<CheckBox>(f, caixa).Visible);
-                C<CheckBox>(f, caixa).Checked = true;
-                C<MaskedTextBox>(f, "maskedTextBox1").Text = "IR-3003";
-                C<RadButton>(f, "button1").PerformClick();
+                Assert.False(Controle<TextBox>(f, "txtTipoDocumento").Enabled);
+                Assert.False(Controle<TextBox>(f, "cbCliente").Enabled);
+                Assert.False(Controle<Button>(f, "btnAereo").Enabled);
+                Assert.True(Controle<CheckBox>(f, caixa).Visible);
+                Controle<CheckBox>(f, caixa).Checked = true;
+                Controle<MaskedTextBox>(f, "maskedTextBox1").Text = "IR-3003";
+                Controle<RadButton>(f, "button1").PerformClick();
                 Ui.Settle();
                 Assert.True(f.IsDisposed);
 
@@ -308,7 +308,7 @@ namespace TelviMex.Tests
                 Assert.Equal("6", publicado["tipo"]);
                 Assert.Equal(auxiliar == "ICMS", publicado["icms"]);
                 Assert.Equal(auxiliar == "NF", publicado["nota_fiscal"]);
-                Assert.Equal(auxiliar == "NF", C<CheckBox>(Solta("b.pdf"), "cbNotaFiscal").Checked);
+                Assert.Equal(auxiliar == "NF", Controle<CheckBox>(Solta("b.pdf"), "cbNotaFiscal").Checked);
             });
         }
 
